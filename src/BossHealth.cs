@@ -24,6 +24,7 @@ public class BossHealth : MonoBehaviour
         currentHealth = maxHealth;
         GetComponent<Animator>();
         animator = GetComponent<Animator>();
+        BossBar.SetMaxHealth(maxHealth);
     }
 
     public void TakeDamage(int damage)

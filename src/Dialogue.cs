@@ -1,0 +1,6 @@
+[System.Serializable]
+public class Dialogue
+{
+    public string name;
+    public string[] sentences;
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class DoorManager : MonoBehaviour
+{
+    public GameObject door;
+
+    public void CloseDoor()
+    {
+        door.SetActive(true);
+    }
+}
