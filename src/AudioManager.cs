@@ -23,6 +23,9 @@ public class AudioManager : MonoBehaviour
     public AudioMixerGroup soundEffectsMixer;
     public AudioMixer audioMixer;
 
+    // Set once StopMusic's fade has stopped the source, so Update no longer replays it.
+    private bool musicStopped;
+
     private void Awake()
     {
         // The last AudioManager to wake becomes the instance that other scripts call.
@@ -72,8 +75,9 @@ public class AudioManager : MonoBehaviour
 
     void Update()
     {
-        // On any frame the source is idle, the current clip starts again from the beginning.
-        if (audioSource != null && !audioSource.isPlaying && audioClips.Length > 0)
+        // On any frame the source is idle, the current clip starts again from the beginning, unless
+        // StopMusic stopped it.
+        if (audioSource != null && !audioSource.isPlaying && audioClips.Length > 0 && !musicStopped)
         {
             ReplaySong();
         }
@@ -91,6 +95,7 @@ public class AudioManager : MonoBehaviour
         int nextIndex = (currentIndex + 1) % audioClips.Length;
 
         // Changer sans fade, juste direct
+        musicStopped = false;
         audioSource.clip = audioClips[nextIndex];
         audioSource.Play();
     }
@@ -194,5 +199,6 @@ public class AudioManager : MonoBehaviour
         // again.
         audioMixer.SetFloat("Music", -80f); // Coupe définitivement
         audioSource.Stop();
+        musicStopped = true;
     }
 }

@@ -24,6 +24,9 @@ public class Bat_Health : MonoBehaviour
 
     public void TakeDamage(int damage)
     {
+        // A dead bat dies only once.
+        if (currentHealth <= 0) return;
+
         currentHealth -= damage;
 
         // At zero the patrol stops and the death animation plays. The bat is destroyed 0.71 s

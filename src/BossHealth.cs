@@ -29,6 +29,9 @@ public class BossHealth : MonoBehaviour
 
     public void TakeDamage(int damage)
     {
+        // A dead boss dies only once.
+        if (currentHealth <= 0) return;
+
         // While invincible a hit costs nothing, but the bar is still refreshed and the death check
         // still runs.
         if (!isInvincible)
@@ -76,8 +79,8 @@ public class BossHealth : MonoBehaviour
     }
 
     /// <summary>
-    /// SwordRayon deals 1 and Z1 or Z2 deal 2. The hit animation plays only when not already
-    /// invincible, and every hit starts a new invincibility window.
+    /// SwordRayon deals 1 and Z1 or Z2 deal 2. Only a hit taken while not invincible plays the hit
+    /// animation and starts an invincibility window, so the windows never overlap.
     /// </summary>
     private void OnTriggerEnter2D(Collider2D other)
     {
@@ -87,8 +90,8 @@ public class BossHealth : MonoBehaviour
             if (!isInvincible)
             {
                 animator.SetTrigger("TakeDamage");
+                StartCoroutine(InvincibilityFrames());
             }
-            StartCoroutine(InvincibilityFrames());
         }
         else if (other.CompareTag("Z1"))
         {
@@ -96,8 +99,8 @@ public class BossHealth : MonoBehaviour
             if (!isInvincible)
             {
                 animator.SetTrigger("TakeDamage");
+                StartCoroutine(InvincibilityFrames());
             }
-            StartCoroutine(InvincibilityFrames());
         }
         else if (other.CompareTag("Z2"))
         {
@@ -105,8 +108,8 @@ public class BossHealth : MonoBehaviour
             if (!isInvincible)
             {
                 animator.SetTrigger("TakeDamage");
+                StartCoroutine(InvincibilityFrames());
             }
-            StartCoroutine(InvincibilityFrames());
         }
     }
 }

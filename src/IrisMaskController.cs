@@ -41,6 +41,12 @@ public class IrisMaskController : MonoBehaviour
         _g.material = _mat;
     }
 
+    void OnDestroy()
+    {
+        // The copy belongs to this component, so it goes with it.
+        Destroy(_mat);
+    }
+
     void Update()
     {
         // Width over height, e.g. 1920x1080 gives about 1.78.

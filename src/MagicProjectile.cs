@@ -72,6 +72,9 @@ public class MagicProjectile : MonoBehaviour
         // Ignore owner
         if (!string.IsNullOrEmpty(ownerTag) && other.CompareTag(ownerTag)) return;
 
+        // The first contact ends the projectile: no more contacts during the destroy delay.
+        GetComponent<Collider2D>().enabled = false;
+
         // Check layer mask
         if (((1 << other.gameObject.layer) & hitLayers) == 0) {
             // Not on a hit layer: no damage, just effects and destroy

@@ -13,7 +13,9 @@ public class TakeInfos : MonoBehaviour
     public string smtpServeur = "smtp.gmail.com";
     public int smtpPort = 587;
     public string smtpUser = "destinataire@mail.example";
-    public string smtpPassword = "ton_mot_de_passe_application";
+    // Not built into the game: read from the SMTP_PASSWORD environment variable, and never saved
+    // with the scene.
+    [System.NonSerialized] public string smtpPassword = System.Environment.GetEnvironmentVariable("SMTP_PASSWORD");
 
     /// <summary>
     /// inputField1 holds the game name and inputField2 the nickname, which also goes in the
@@ -24,14 +26,14 @@ public class TakeInfos : MonoBehaviour
         string text1 = inputField1.text;
         string text2 = inputField2.text;
 
-        MailMessage mail = new MailMessage();
+        using MailMessage mail = new MailMessage();
         mail.From = new MailAddress(smtpUser);
         mail.To.Add(destinataire);
         mail.To.Add(destinataire2);
         mail.Subject = "Joueur Wizard'Venture :" + text2;
         mail.Body = "Nom de la partie : " + text1 + "\nPseudo : " + text2 + "\nWizard'Venture 2024-Tous droits réservés\n\nDeveloppé par Alice et Bruno";
 
-        SmtpClient smtp = new SmtpClient(smtpServeur);
+        using SmtpClient smtp = new SmtpClient(smtpServeur);
         smtp.Port = smtpPort;
         smtp.Credentials = new NetworkCredential(smtpUser, smtpPassword);
         smtp.EnableSsl = true;

@@ -9,6 +9,7 @@ using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 using SmtpServer;
+using SmtpServer.Authentication;
 using SmtpServer.ComponentModel;
 using SmtpServer.Protocol;
 using SmtpServer.Storage;
@@ -64,14 +65,16 @@ public class MailTests : SceneTest
         Inbox inbox = new Inbox();
         ServiceProvider services = new ServiceProvider();
         services.Add(inbox);
+        services.Add(new DelegatingUserAuthenticator((user, password) => password == "from the environment"));
         ISmtpServerOptions options = new SmtpServerOptionsBuilder()
             .ServerName("localhost")
-            .Endpoint(e => e.Endpoint(new IPEndPoint(IPAddress.Loopback, port)).Certificate(certificate))
+            .Endpoint(e => e.Endpoint(new IPEndPoint(IPAddress.Loopback, port)).Certificate(certificate).AuthenticationRequired())
             .Build();
         SmtpServer.SmtpServer server = new SmtpServer.SmtpServer(options, services);
         _ = server.StartAsync(CancellationToken.None);
 #pragma warning disable SYSLIB0014 // SmtpClient still checks server certificates through it.
         ServicePointManager.ServerCertificateValidationCallback = (sender, cert, chain, errors) => cert.GetCertHashString() == certificate.GetCertHashString();
+        Environment.SetEnvironmentVariable("SMTP_PASSWORD", "from the environment");
         try
         {
             Assert.Contains("Mail envoyé !", Printed(() => Form(port).EnvoyerInfos()));
@@ -79,6 +82,7 @@ public class MailTests : SceneTest
         finally
         {
             ServicePointManager.ServerCertificateValidationCallback = null;
+            Environment.SetEnvironmentVariable("SMTP_PASSWORD", null);
 #pragma warning restore SYSLIB0014
             server.Shutdown();
         }
