@@ -18,7 +18,6 @@ public class Bat_Health : MonoBehaviour
     private void Start()
     {
         currentHealth = maxHealth;
-        GetComponent<Animator>();
         animator = GetComponent<Animator>();
     }
 

@@ -22,7 +22,6 @@ public class BossHealth : MonoBehaviour
     private void Start()
     {
         currentHealth = maxHealth;
-        GetComponent<Animator>();
         animator = GetComponent<Animator>();
         BossBar.SetMaxHealth(maxHealth);
     }
