@@ -58,8 +58,7 @@ public class IrisMaskController : MonoBehaviour
         _mat.SetColor(_ColorID, outsideColor);
 
         // The centre is always (0.5, 0.5).
-        Vector2 center = new Vector2(0.5f,0.5f);
-        _mat.SetVector(_CenterID, new Vector4(center.x, center.y, 0f, 0f));
+        _mat.SetVector(_CenterID, new Vector4(0.5f, 0.5f, 0f, 0f));
     }
 
     // Fermeture animée avec pause à mi-chemin

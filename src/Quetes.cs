@@ -9,8 +9,7 @@ public class Quetes : MonoBehaviour
         // Each R press flips the quest panel between shown and hidden.
         if (Input.GetKeyDown(KeyCode.R) && quete != null)
         {
-            bool isActive = !quete.activeSelf;
-            quete.SetActive(isActive);
+            quete.SetActive(!quete.activeSelf);
         }
     }
 }
