@@ -30,15 +30,15 @@ public class IrisMaskController : MonoBehaviour
     private static readonly int _AspectID = Shader.PropertyToID("_Aspect");
 
     private Material _mat;
-    private Graphic _g;
+    private Graphic _graphic;
 
     void Awake()
     {
-        _g = GetComponent<Graphic>();
+        _graphic = GetComponent<Graphic>();
         // Works on a copy, so changing these values leaves other Graphics that share the original
         // material untouched.
-        _mat = new Material(_g.material);
-        _g.material = _mat;
+        _mat = new Material(_graphic.material);
+        _graphic.material = _mat;
     }
 
     void OnDestroy()

@@ -23,15 +23,15 @@ public class TakeInfos : MonoBehaviour
     /// </summary>
     public void EnvoyerInfos()
     {
-        string text1 = inputField1.text;
-        string text2 = inputField2.text;
+        string nomPartie = inputField1.text;
+        string pseudo = inputField2.text;
 
         using MailMessage mail = new MailMessage();
         mail.From = new MailAddress(smtpUser);
         mail.To.Add(destinataire);
         mail.To.Add(destinataire2);
-        mail.Subject = "Joueur Wizard'Venture :" + text2;
-        mail.Body = "Nom de la partie : " + text1 + "\nPseudo : " + text2 + "\nWizard'Venture 2024-Tous droits réservés\n\nDeveloppé par Alice et Bruno";
+        mail.Subject = "Joueur Wizard'Venture :" + pseudo;
+        mail.Body = "Nom de la partie : " + nomPartie + "\nPseudo : " + pseudo + "\nWizard'Venture 2024-Tous droits réservés\n\nDeveloppé par Alice et Bruno";
 
         using SmtpClient smtp = new SmtpClient(smtpServeur);
         smtp.Port = smtpPort;
